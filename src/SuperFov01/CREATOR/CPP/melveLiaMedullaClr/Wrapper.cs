@@ -217,7 +217,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
               break;
             }
 
-            bestIndex--;
+            bestIndex++;
           }
           else
           {
@@ -227,7 +227,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
               break;
             }
 
-            bestIndex++;
+            bestIndex--;
           }
         }
       }

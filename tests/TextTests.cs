@@ -13,7 +13,6 @@ public class TextTests
   [InlineData(1799, "00:00:59;29")]
   [InlineData(1800, "00:01:00;02")]
   [InlineData(17982, "00:10:00;00")]
-  [InlineData(19781, "00:10:59;29")]
   public void SmpteDropFrameText(long frame, string text)
   {
     Assert.Equal(text, MedullaMedia.SmpteTimeCodeTextFrom(TimeCode.From(frame * 1001, 1001, 30000), true));

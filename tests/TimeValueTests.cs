@@ -11,6 +11,9 @@ public class TimeValueTests
   {
     Assert.Equal(Rational.From(1, 25), Rational.From(0.04));
     Assert.Equal(Rational.From(0, 1), Rational.From(0.0));
+    Assert.Equal(5.0, new Rational(5).Rate);
+    Assert.Equal(0.0, Rational.Zero.Rate);
+    Assert.Equal(Rational.Zero, Rational.From(0.0));
   }
 
   [Theory]
@@ -34,6 +37,7 @@ public class TimeValueTests
   public void FromRoundSecondsAndFromRoundFloorFrame()
   {
     Assert.Equal(3, TimeCode.FromRoundSeconds(0.12, Rational.FrameStepPal25).FrameNumber);
+    Assert.Equal(1, TimeCode.FromRoundSeconds(0.9 * 1001 / 30000, Ntsc).FrameNumber);
     Assert.Equal(29, TimeCode.FromRoundFloorFrame(TimeCode.FromSeconds(1.0), Ntsc).FrameNumber);
   }
 

@@ -110,9 +110,12 @@ public partial class MedullaMedia {
 			Rectangle rect = new Rectangle (0, 0, image.Width, image.Height);
 			clone = new Bitmap (image.Width, image.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 			g = Graphics.FromImage (clone);
-			g.FillRectangle (new SolidBrush (backgroundColor), rect);
+			using (SolidBrush brush = new SolidBrush (backgroundColor))
+				g.FillRectangle (brush, rect);
 			g.DrawImage (image, rect, rect, GraphicsUnit.Pixel);
 		} finally {
+			if (g != null)
+				g.Dispose ();
 		}
 		return clone;
 	}

@@ -36,7 +36,7 @@ public long Den {
         /// Creates a new Rational structure, from a given value
 public Rational(long v) : this() {
             Num = v;
-            Den = v;
+            Den = 1;
         }
         
         /// Creates a new Rational structure, from two given values
@@ -71,7 +71,7 @@ public static Rational From(long num, long den) {
         
         public static readonly Rational One = Rational.From(1, 1);
         
-        public static readonly Rational Zero = Rational.From(0, 0);
+        public static readonly Rational Zero = Rational.From(0, 1);
         
         public static readonly Rational RateNtsc2997 = Rational.From(30000, 1001);
         
@@ -240,7 +240,7 @@ public static TimeCode From(long value, long step, long scale) {
         
         /// 
 ///From a given value in seconds and a Rational for frame duration.
-///The time code is rounded to the next frame.
+///The time code is rounded to the nearest frame.
 ///
 public static TimeCode FromRoundSeconds(double time, Rational frameStep) {
             TimeCode r = TimeCode.FromRoundSeconds(time, frameStep.Num, frameStep.Den);
@@ -249,14 +249,14 @@ public static TimeCode FromRoundSeconds(double time, Rational frameStep) {
         
         /// 
 ///From a given value in seconds and two values for frame duration.
-///The time code is rounded to the next frame.
+///The time code is rounded to the nearest frame.
 ///
 public static TimeCode FromRoundSeconds(double time, long step, long scale) {
             TimeCode r;
-            long s = ((long)((0.5 
-                            + (time 
-                            * scale)) 
-                            / step));
+            long s = ((long)(0.5 
+                            + ((time 
+                            * scale) 
+                            / step)));
             r = TimeCode.From((s * step), step, scale);
             return r;
         }

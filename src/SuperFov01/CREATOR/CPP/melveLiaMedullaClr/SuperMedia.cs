@@ -81,6 +81,7 @@ namespace melveLia
 
             if (sErr != null)
             {
+              csMedia.Close();
               throw new System.Exception(sErr);
             }
           }

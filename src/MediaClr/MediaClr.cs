@@ -52,7 +52,7 @@ public static Rational From(double v) {
             long s = ((long)((v * 600000000) 
                         + 0.5));
             d = 600000000;
-            c = Module1.adk(s, d);
+            c = RationalMath.Gcd(s, d);
             Rational r;
             Rational t = new Rational((s / c), (d / c));
             r = t;

@@ -3,10 +3,10 @@ namespace melveLia.MedullaClr.MediaClr {
     using System.Numerics;
     
     
-    internal class Module1 {
+    internal class RationalMath {
         
         /// Greatest common divisor of two values
-internal static long adk(long a, long b) {
+internal static long Gcd(long a, long b) {
             a = Math.Abs(a);
             b = Math.Abs(b);
             while ((b != 0)) {

@@ -149,14 +149,14 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
         min = Double.MaxValue;
         for (i = snapCandidates.Length - 1; i >= 0; --i)
         {
-          double num2;
+          double dist;
 
-          num2 = Math.Abs(time - snapCandidates[i].Time);
-          if (num2 < maximumSnapTimeDistance || maximumSnapTimeDistance <= 0)
+          dist = Math.Abs(time - snapCandidates[i].Time);
+          if (dist < maximumSnapTimeDistance || maximumSnapTimeDistance <= 0)
           {
-            if (num2 < min)
+            if (dist < min)
             {
-              min = num2;
+              min = dist;
               snap = snapCandidates[i];
             }
           }
@@ -485,25 +485,25 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
     }
     public static TlAnchors CreateStandard(IModifiedServiceClr ms)
     {
-      TlRangeAnchorCollection sacs;
-      Guid[] a01;
-      Guid[] a02;
-      TlPointAnchorCollection anchors;
+      TlRangeAnchorCollection ranges;
+      Guid[] rangeIds;
+      Guid[] pointIds;
+      TlPointAnchorCollection points;
       bool imOwner;
       TlAnchors cRV;
 
-      sacs = null;
-      anchors = null;
+      ranges = null;
+      points = null;
       imOwner = ms == null;
       if (imOwner)
         ms = ModifiedService.Create();
-      a01 = new Guid[1];
-      a01[0] = TlParam.AnchorID_ClipTrim;
-      sacs = TlRangeAnchorCollection.Create(ms, a01);
-      a02 = new Guid[1];
-      a02[0] = TlParam.AnchorID_Needle;
-      anchors = TlPointAnchorCollection.Create(ms, a02);
-      cRV = new TlAnchorsImpl(imOwner, ms, sacs, anchors);
+      rangeIds = new Guid[1];
+      rangeIds[0] = TlParam.AnchorID_ClipTrim;
+      ranges = TlRangeAnchorCollection.Create(ms, rangeIds);
+      pointIds = new Guid[1];
+      pointIds[0] = TlParam.AnchorID_Needle;
+      points = TlPointAnchorCollection.Create(ms, pointIds);
+      cRV = new TlAnchorsImpl(imOwner, ms, ranges, points);
       return cRV;
     }
     public TlPointAnchor Needle
@@ -608,7 +608,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
   {
     private Dictionary<Guid, TlRangeAnchor> mList;
     private IModifiedServiceClr mModifiedService;
-    private bool mDisboseModifiedService;
+    private bool mDisposeModifiedService;
 
     public TlRangeAnchorCollectionImpl(IModifiedServiceClr ms)
     {
@@ -616,12 +616,12 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
       if (ms == null)
       {
         this.mModifiedService = ModifiedService.Create();
-        this.mDisboseModifiedService = true;
+        this.mDisposeModifiedService = true;
       }
       else
       {
         this.mModifiedService = ms;
-        this.mDisboseModifiedService = false;
+        this.mDisposeModifiedService = false;
       }
     }
     public void Clear()

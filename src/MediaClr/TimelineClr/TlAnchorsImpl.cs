@@ -11,7 +11,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
 		private TlPointAnchorCollection mPoints;
 		private TlRangeAnchorCollection mRanges;
 		private IModifiedServiceClr mModifiedService;
-		private bool mDisboseModifiedService;
+		private bool mDisposeModifiedService;
 
   
 		public TlAnchorsImpl(bool disposeMS,IModifiedServiceClr ms, TlRangeAnchorCollection ranges, TlPointAnchorCollection points)
@@ -21,7 +21,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
 				mRanges=ranges;
 				mPoints=points;
 
-				mDisboseModifiedService=disposeMS;
+				mDisposeModifiedService=disposeMS;
 				
 				if(ms==null)
 					mModifiedService=ModifiedService.Create();

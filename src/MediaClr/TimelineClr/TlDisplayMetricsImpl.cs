@@ -9,7 +9,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
 	internal class TlDisplayMetricsImpl : TlDisplayMetrics
 	{
 		private IModifiedServiceClr mModifiedService;
-		private bool mDisboseModifiedService;
+		private bool mDisposeModifiedService;
 		private int DisableEventCount;
 
 		private double mPixelPerSecond;
@@ -24,7 +24,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
 		{
 			try
 			{
-				mDisboseModifiedService=disposeMS;
+				mDisposeModifiedService=disposeMS;
 
 				DisableEventCount=0;
 				

@@ -11,7 +11,7 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
 	{
 		private Dictionary<Guid,TlPointAnchor> mList;
 		private IModifiedServiceClr mModifiedService;
-		private bool mDisboseModifiedService;
+		private bool mDisposeModifiedService;
  
 		public TlPointAnchorCollectionImpl(IModifiedServiceClr ms)
 		{
@@ -22,12 +22,12 @@ namespace melveLia.MedullaClr.MediaClr.TimelineClr
 				if(ms==null)
 				{
 					mModifiedService=ModifiedService.Create();
-					mDisboseModifiedService=true;
+					mDisposeModifiedService=true;
 				}
 				else
 				{
 					mModifiedService=ms;
-					mDisboseModifiedService=false;
+					mDisposeModifiedService=false;
 				}
 				
 			}

@@ -53,18 +53,12 @@ public static Rational From(double v) {
                         + 0.5));
             d = 600000000;
             c = RationalMath.Gcd(s, d);
-            Rational r;
-            Rational t = new Rational((s / c), (d / c));
-            r = t;
-            return r;
+            return new Rational((s / c), (d / c));
         }
         
         /// Creates a new Rational structure, from two given values
 public static Rational From(long num, long den) {
-            Rational r;
-            Rational t = new Rational(num, den);
-            r = t;
-            return r;
+            return new Rational(num, den);
         }
         
         public static readonly Rational Quadratic = Rational.From(1, 1);
@@ -112,49 +106,27 @@ public static Rational From(long num, long den) {
         public Rational Reciprocal {
             [DebuggerStepThrough()]
             get {
-                Rational r;
-                Rational t = new Rational(Den, Num);
-                r = t;
-                return r;
+                return new Rational(Den, Num);
             }
         }
 
         public Rational Inverse {
             [DebuggerStepThrough()]
             get {
-                Rational r;
-                Rational t = new Rational(Den, Num);
-                r = t;
-                return r;
+                return new Rational(Den, Num);
             }
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator ==(Rational t, Rational v) {
-            int num2;
-            if (((t.Num == v.Num) 
-                        && (t.Den == v.Den))) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return ((t.Num == v.Num) 
+                        && (t.Den == v.Den));
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator !=(Rational t, Rational v) {
-            int num2;
-            if (((t.Num == v.Num) 
-                        && (t.Den == v.Den))) {
-                num2 = 0;
-            }
-            else {
-                num2 = 1;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return !((t.Num == v.Num) 
+                        && (t.Den == v.Den));
         }
         
         public override string ToString() {
@@ -224,18 +196,12 @@ public long Scale {
         
         /// From a given Rational structure
 public static TimeCode From(long value, Rational frameStep) {
-            TimeCode r;
-            TimeCode t = new TimeCode(value, frameStep.Num, frameStep.Den);
-            r = t;
-            return r;
+            return new TimeCode(value, frameStep.Num, frameStep.Den);
         }
         
         /// From 3 given values
 public static TimeCode From(long value, long step, long scale) {
-            TimeCode r;
-            TimeCode t = new TimeCode(value, step, scale);
-            r = t;
-            return r;
+            return new TimeCode(value, step, scale);
         }
         
         /// 
@@ -351,99 +317,45 @@ public static TimeCode FromRoundFloorFrame(TimeCode tc, Rational frameStep) {
         public Rational FrameRate {
             [DebuggerStepThrough()]
             get {
-                Rational r;
-                Rational t = new Rational(Scale, Step);
-                r = t;
-                return r;
+                return new Rational(Scale, Step);
             }
         }
 
         public Rational FrameDuration {
             [DebuggerStepThrough()]
             get {
-                Rational r;
-                Rational t = new Rational(Step, Scale);
-                r = t;
-                return r;
+                return new Rational(Step, Scale);
             }
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator ==(TimeCode a, TimeCode b) {
-            int num2;
-            if ((TimeCode.CompareTimeCode(a, b) == 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeCode.CompareTimeCode(a, b) == 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator !=(TimeCode a, TimeCode b) {
-            int num2;
-            if ((TimeCode.CompareTimeCode(a, b) != 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeCode.CompareTimeCode(a, b) != 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator <=(TimeCode a, TimeCode b) {
-            int num2;
-            if ((TimeCode.CompareTimeCode(a, b) <= 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeCode.CompareTimeCode(a, b) <= 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator <(TimeCode a, TimeCode b) {
-            int num2;
-            if ((TimeCode.CompareTimeCode(a, b) < 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeCode.CompareTimeCode(a, b) < 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator >=(TimeCode a, TimeCode b) {
-            int num2;
-            if ((TimeCode.CompareTimeCode(a, b) >= 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeCode.CompareTimeCode(a, b) >= 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator >(TimeCode a, TimeCode b) {
-            int num2;
-            if ((TimeCode.CompareTimeCode(a, b) > 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeCode.CompareTimeCode(a, b) > 0);
         }
         
         public override string ToString() {
@@ -453,17 +365,9 @@ public static bool operator >(TimeCode a, TimeCode b) {
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool ValueEquals(TimeCode tcA, TimeCode tcB) {
-            int num2;
-            if (((tcA.Value == tcB.Value) 
+            return ((tcA.Value == tcB.Value) 
                         && ((tcA.Step == tcB.Step) 
-                        && (tcA.Scale == tcB.Scale)))) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+                        && (tcA.Scale == tcB.Scale)));
         }
         
         public enum TimeCodeRound : int {
@@ -546,18 +450,12 @@ public TimeCode Duration {
         
         /// Builds TimeBounds from a start tc plus a duration tc
 public static TimeBounds FromFromValue(TimeCode start, TimeCode duration) {
-            TimeBounds r;
-            TimeBounds t = new TimeBounds(start, duration);
-            r = t;
-            return r;
+            return new TimeBounds(start, duration);
         }
         
         /// Builds TimeBounds from 4 values
 public static TimeBounds FromFromValue(long startValue, long durationValue, long step, long scale) {
-            TimeBounds r;
-            TimeBounds t = new TimeBounds(startValue, durationValue, step, scale);
-            r = t;
-            return r;
+            return new TimeBounds(startValue, durationValue, step, scale);
         }
         
         /// Builds TimeBounds from a start and an end timecode
@@ -571,10 +469,7 @@ public static TimeBounds FromFromAbsValue(TimeCode start, TimeCode end) {
         
         /// Builds TimeBounds from a start and an end value plus step and scale.
 public static TimeBounds FromFromAbsValue(long startValue, long endValue, long step, long scale) {
-            TimeBounds r;
-            TimeBounds t = new TimeBounds(startValue, (endValue - startValue), step, scale);
-            r = t;
-            return r;
+            return new TimeBounds(startValue, (endValue - startValue), step, scale);
         }
         
         /// Builds TimeBounds from a start tc plus a duration in seconds
@@ -599,80 +494,32 @@ public static TimeBounds FromFromAbsSeconds(double start, double end) {
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator ==(TimeBounds a, TimeBounds b) {
-            int num2;
-            if ((TimeBounds.CompareTimeBounds(a, b) == 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeBounds.CompareTimeBounds(a, b) == 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator !=(TimeBounds a, TimeBounds b) {
-            int num2;
-            if ((TimeBounds.CompareTimeBounds(a, b) != 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeBounds.CompareTimeBounds(a, b) != 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator <=(TimeBounds a, TimeBounds b) {
-            int num2;
-            if ((TimeBounds.CompareTimeBounds(a, b) <= 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeBounds.CompareTimeBounds(a, b) <= 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator <(TimeBounds a, TimeBounds b) {
-            int num2;
-            if ((TimeBounds.CompareTimeBounds(a, b) < 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeBounds.CompareTimeBounds(a, b) < 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator >=(TimeBounds a, TimeBounds b) {
-            int num2;
-            if ((TimeBounds.CompareTimeBounds(a, b) >= 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeBounds.CompareTimeBounds(a, b) >= 0);
         }
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
 public static bool operator >(TimeBounds a, TimeBounds b) {
-            int num2;
-            if ((TimeBounds.CompareTimeBounds(a, b) > 0)) {
-                num2 = 1;
-            }
-            else {
-                num2 = 0;
-            }
-            bool r = (num2 != 0);
-            return r;
+            return (TimeBounds.CompareTimeBounds(a, b) > 0);
         }
         
         public static TimeBounds operator +(TimeBounds tb, TimeCode add) {
@@ -743,7 +590,6 @@ public static bool operator >(TimeBounds a, TimeBounds b) {
         
         [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
         public bool Equals(VideoStreamInfo r) {
-            int num;
             if ((r == null)) {
                 return false;
             }
@@ -771,8 +617,7 @@ public static bool operator >(TimeBounds a, TimeBounds b) {
             if ((this.TopFieldFirst != r.TopFieldFirst)) {
                 return false;
             }
-            num = 1;
-            return num != 0;
+            return true;
         }
     }
     
@@ -847,50 +692,22 @@ public static bool operator >(TimeBounds a, TimeBounds b) {
         }
         
         static MediaCLSID() {
-            Guid t;
-            Guid s;
-            Guid r;
-            Guid i;
-            Guid h;
-            Guid g;
-            Guid f;
-            Guid e;
-            Guid d;
-            Guid c;
-            Guid b;
-            Guid a;
-            Guid l = new System.Guid(1897420540, ((short)(-22512)), ((short)(17649)), ((byte)(188)), ((byte)(251)), ((byte)(98)), ((byte)(98)), ((byte)(243)), ((byte)(19)), ((byte)(254)), ((byte)(175)));
-            MediaSettingsObject = l;
-            a = new System.Guid(2935288704U, ((ushort)(25409)), ((ushort)(19861)), ((byte)(174)), ((byte)(0)), ((byte)(201)), ((byte)(17)), ((byte)(203)), ((byte)(124)), ((byte)(137)), ((byte)(54)));
-            CommonBinFactory = a;
-            b = new System.Guid(3489316625U, ((ushort)(59934)), ((ushort)(16651)), ((byte)(139)), ((byte)(225)), ((byte)(47)), ((byte)(64)), ((byte)(58)), ((byte)(49)), ((byte)(201)), ((byte)(106)));
-            CommonBin = b;
-            c = new System.Guid(1676770233, ((short)(12924)), ((short)(18824)), ((byte)(133)), ((byte)(31)), ((byte)(126)), ((byte)(15)), ((byte)(42)), ((byte)(181)), ((byte)(158)), ((byte)(71)));
-            CommonBinCollection = c;
-            d = new System.Guid(4288349152U, ((ushort)(24856)), ((ushort)(17290)), ((byte)(155)), ((byte)(128)), ((byte)(252)), ((byte)(185)), ((byte)(68)), ((byte)(187)), ((byte)(217)), ((byte)(245)));
-            CommonMediaFactory = d;
-            e = new System.Guid(816757483, ((short)(-9972)), ((short)(19621)), ((byte)(130)), ((byte)(94)), ((byte)(82)), ((byte)(62)), ((byte)(29)), ((byte)(155)), ((byte)(205)), ((byte)(187)));
-            CommonMediaCollection = e;
-            f = new System.Guid(1660242522, ((short)(-2483)), ((short)(20449)), ((byte)(130)), ((byte)(202)), ((byte)(164)), ((byte)(156)), ((byte)(199)), ((byte)(112)), ((byte)(24)), ((byte)(17)));
-            CommonMediaStreamCollection = f;
-            g = new System.Guid(813316788, ((short)(24006)), ((short)(19078)), ((byte)(147)), ((byte)(19)), ((byte)(185)), ((byte)(21)), ((byte)(178)), ((byte)(145)), ((byte)(16)), ((byte)(218)));
-            CommonMediaFrameCollection = g;
-            h = new System.Guid(3123997989U, ((ushort)(29103)), ((ushort)(16846)), ((byte)(181)), ((byte)(234)), ((byte)(6)), ((byte)(229)), ((byte)(135)), ((byte)(237)), ((byte)(51)), ((byte)(44)));
-            CpuMediaFrameFactory = h;
-            i = new System.Guid(1701442613, ((short)(-4754)), ((short)(18110)), ((byte)(166)), ((byte)(237)), ((byte)(164)), ((byte)(253)), ((byte)(66)), ((byte)(197)), ((byte)(67)), ((byte)(101)));
-            FFmpegSingleton = i;
-            r = new System.Guid(3757416768U, ((ushort)(7604)), ((ushort)(16510)), ((byte)(168)), ((byte)(34)), ((byte)(115)), ((byte)(119)), ((byte)(122)), ((byte)(148)), ((byte)(160)), ((byte)(91)));
-            FFmpegRandomReader = r;
-            s = new System.Guid(765790359, ((short)(27397)), ((short)(16603)), ((byte)(169)), ((byte)(158)), ((byte)(167)), ((byte)(49)), ((byte)(181)), ((byte)(227)), ((byte)(162)), ((byte)(85)));
-            FFmpegMedia = s;
-            t = new System.Guid(2374638851U, ((ushort)(16061)), ((ushort)(18058)), ((byte)(128)), ((byte)(54)), ((byte)(87)), ((byte)(176)), ((byte)(130)), ((byte)(200)), ((byte)(153)), ((byte)(7)));
-            FFmpegMediaVideoStream = t;
-            System.Guid u = new System.Guid(966417294, ((short)(1554)), ((short)(18905)), ((byte)(132)), ((byte)(61)), ((byte)(141)), ((byte)(51)), ((byte)(63)), ((byte)(235)), ((byte)(218)), ((byte)(76)));
-            FFmpegMediaVideoCpuRandomFrameDecoder = u;
-            System.Guid v = new System.Guid(900821548, ((short)(-29131)), ((short)(17748)), ((byte)(191)), ((byte)(238)), ((byte)(103)), ((byte)(212)), ((byte)(46)), ((byte)(105)), ((byte)(109)), ((byte)(88)));
-            FFmpegMediaVideoCpuFrame = v;
-            System.Guid w = new System.Guid(1044203566, ((short)(22368)), ((short)(18946)), ((byte)(140)), ((byte)(55)), ((byte)(65)), ((byte)(79)), ((byte)(3)), ((byte)(11)), ((byte)(220)), ((byte)(237)));
-            FFmpegMediaFileImportService = w;
+            MediaSettingsObject = new Guid(1897420540, -22512, 17649, 188, 251, 98, 98, 243, 19, 254, 175);
+            CommonBinFactory = new Guid(2935288704U, 25409, 19861, 174, 0, 201, 17, 203, 124, 137, 54);
+            CommonBin = new Guid(3489316625U, 59934, 16651, 139, 225, 47, 64, 58, 49, 201, 106);
+            CommonBinCollection = new Guid(1676770233, 12924, 18824, 133, 31, 126, 15, 42, 181, 158, 71);
+            CommonMediaFactory = new Guid(4288349152U, 24856, 17290, 155, 128, 252, 185, 68, 187, 217, 245);
+            CommonMediaCollection = new Guid(816757483, -9972, 19621, 130, 94, 82, 62, 29, 155, 205, 187);
+            CommonMediaStreamCollection = new Guid(1660242522, -2483, 20449, 130, 202, 164, 156, 199, 112, 24, 17);
+            CommonMediaFrameCollection = new Guid(813316788, 24006, 19078, 147, 19, 185, 21, 178, 145, 16, 218);
+            CpuMediaFrameFactory = new Guid(3123997989U, 29103, 16846, 181, 234, 6, 229, 135, 237, 51, 44);
+            FFmpegSingleton = new Guid(1701442613, -4754, 18110, 166, 237, 164, 253, 66, 197, 67, 101);
+            FFmpegRandomReader = new Guid(3757416768U, 7604, 16510, 168, 34, 115, 119, 122, 148, 160, 91);
+            FFmpegMedia = new Guid(765790359, 27397, 16603, 169, 158, 167, 49, 181, 227, 162, 85);
+            FFmpegMediaVideoStream = new Guid(2374638851U, 16061, 18058, 128, 54, 87, 176, 130, 200, 153, 7);
+            FFmpegMediaVideoCpuRandomFrameDecoder = new Guid(966417294, 1554, 18905, 132, 61, 141, 51, 63, 235, 218, 76);
+            FFmpegMediaVideoCpuFrame = new Guid(900821548, -29131, 17748, 191, 238, 103, 212, 46, 105, 109, 88);
+            FFmpegMediaFileImportService = new Guid(1044203566, 22368, 18946, 140, 55, 65, 79, 3, 11, 220, 237);
         }
     }
 }

@@ -193,8 +193,7 @@ public partial class MedullaMedia {
 				}
 			}
 		}
-		string s1 = s;
-		return s1;
+		return s;
 	}
 } // public class MedullaMedia
 

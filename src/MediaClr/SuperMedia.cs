@@ -42,7 +42,6 @@ namespace melveLia
           if (mediaObject == null)
             throw new System.NullReferenceException("mediaObject");
 
-          cs = null;
           cs = new SuperMedia();
 
           cs.mMediaObject = mediaObject;

@@ -52,17 +52,17 @@ public class SuperVidFrame: ISuperVidFrame, IDisposable {
 
 	protected virtual void Dispose (bool disposing) {
 		if (disposing) {
-			AfterDispose ();
+			ReleaseOnDispose ();
 		} else {
-			BeforeDispose ();
+			ReleaseOnFinalize ();
 		}
 	}
 
-	private void AfterDispose () {
+	private void ReleaseOnDispose () {
 		Close ();
 	}
 
-	private void BeforeDispose () {
+	private void ReleaseOnFinalize () {
 		Close ();
 	}
 
@@ -123,17 +123,17 @@ public partial class SuperDisplayVidFrame: ISuperVidFrame, IDisposable {
 
 	protected virtual void Dispose (bool disposing) {
 		if (disposing) {
-			AfterDispose ();
+			ReleaseOnDispose ();
 		} else {
-			BeforeDispose ();
+			ReleaseOnFinalize ();
 		}
 	}
 
-	private void AfterDispose () {
+	private void ReleaseOnDispose () {
 		Close ();
 	}
 
-	private void BeforeDispose () {
+	private void ReleaseOnFinalize () {
 		Close ();
 	}
 
